@@ -131,7 +131,6 @@ namespace InteroperCL
 		{
 			CallDb(this._methodName, this._name);
 			Thread.Sleep(300);
-			timer1.Enabled = true;
 
 		}
 
