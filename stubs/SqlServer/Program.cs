@@ -38,7 +38,7 @@ void Serve(TcpClient client)
 				Done(w, 0, 0);
 			}
 			else if (type == 0x01) // SQL batch: ALL_HEADERS, then the text
-				Batch(w, db, Encoding.Unicode.GetString(data, BitConverter.ToInt32(data), data.Length - BitConverter.ToInt32(data)));
+				Batch(w, db, Encoding.Unicode.GetString(data.AsSpan(BitConverter.ToInt32(data))));
 			Send(s, o.ToArray());
 		}
 	}
