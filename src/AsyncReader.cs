@@ -31,7 +31,16 @@ namespace InteroperCL
             connection.Open();
 
             // Call BeginExecuteReader and supply the callback method and state object.
-            cmd.BeginExecuteReader(new AsyncCallback(EndDatabaseCall), cmd);
+            try
+            {
+                cmd.BeginExecuteReader(new AsyncCallback(EndDatabaseCall), cmd);
+            }
+            catch
+            {
+                connection.Dispose();
+                cmd.Dispose();
+                throw;
+            }
         }
 
         /// <summary>

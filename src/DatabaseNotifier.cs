@@ -13,7 +13,7 @@ namespace InteroperCL
 	[ClassInterface(ClassInterfaceType.AutoDual), ComSourceInterfaces(typeof(MyEvents)), ProgId("InteroperCL.Class1")]
 	public class DatabaseNotifier
 	{
-		private static string _error = "";
+		private string _error = "";
 
 		public delegate void FormEventHandler(object source, string respStr, bool isComplete);
 
@@ -63,7 +63,7 @@ namespace InteroperCL
 
 			OnIsCompleted(this, "", false);
 
-			timer1.Interval = System.Convert.ToInt32(_timer1_Interval.ToString());
+			timer1.Interval = System.Convert.ToInt32(Math.Max(_timer1_Interval, 1).ToString());
 			if (timer1.Interval < 10)
 				timer1.Interval = 10000;
 
@@ -71,7 +71,7 @@ namespace InteroperCL
 			drinvoke = new delReader(this.DataBaseCall);
 
 
-			drinvoke.BeginInvoke(methodName, name, new System.AsyncCallback(this.EndDatabaseCall), null);
+			drinvoke.BeginInvoke(methodName, name, new System.AsyncCallback(this.EndDatabaseCall), drinvoke);
 		}
 
 		OleDbCommand DataBaseCall(string methodName, string name)
@@ -80,43 +80,53 @@ namespace InteroperCL
 			xConnection.Open();
 			OleDbCommand command = new OleDbCommand();
 			command.Connection = xConnection;
-			command.CommandText = methodName + "(" + name + ")";
+			command.CommandText = methodName;
+			command.Parameters.AddWithValue("@name", name);
 			command.CommandType = CommandType.StoredProcedure;
 			return command;
 		}
 
 		void EndDatabaseCall(IAsyncResult result)
 		{
-			OleDbCommand xcommand;
+			OleDbCommand xcommand = null;
 
-			xcommand = this.drinvoke.EndInvoke(result);
 			try
 			{
+				// the delegate that began this call: a later CallDb replaces drinvoke
+				xcommand = ((delReader)result.AsyncState).EndInvoke(result);
 				OleDbDataReader dr = xcommand.ExecuteReader();
 
-				ds.Clear();
-				dt.Clear();
-				dt.Load(dr, LoadOption.OverwriteChanges);
-				_dataT = ds;
+				lock (ds)
+				{
+					ds.Clear();
+					dt.Clear();
+					dt.Load(dr, LoadOption.OverwriteChanges);
+					_dataT = ds;
 
-				MemoryStream st = new MemoryStream();
-				ds.WriteXml(st, XmlWriteMode.WriteSchema);
-				st.Position = 0;
-				byte[] bytes = new byte[st.Length];
-				st.Read(bytes, 0, bytes.Length);
-				st.Close();
-				st.Dispose();
-				_respStr = System.Text.Encoding.UTF8.GetString(bytes, 0, bytes.Length);
+					MemoryStream st = new MemoryStream();
+					ds.WriteXml(st, XmlWriteMode.WriteSchema);
+					st.Position = 0;
+					byte[] bytes = new byte[st.Length];
+					st.Read(bytes, 0, bytes.Length);
+					st.Close();
+					st.Dispose();
+					_respStr = System.Text.Encoding.UTF8.GetString(bytes, 0, bytes.Length);
+					_error = "";
+				}
 			}
 			catch(Exception err)
 			{
 				_error = "Error: " + err.Message.ToString();
+				_respStr = "";
 			}
 			finally
 			{
-				xcommand.Connection.Close();
-				xcommand.Connection.Dispose();
-				xcommand.Dispose();
+				if (xcommand != null)
+				{
+					xcommand.Connection.Close();
+					xcommand.Connection.Dispose();
+					xcommand.Dispose();
+				}
 				Thread.Sleep(50);
 
 				OnIsCompleted(this, _respStr, true);
@@ -125,11 +135,15 @@ namespace InteroperCL
 
 		public void timer1_Stop()
 		{
-			timer1.Enabled = false;
+			lock (timer1)
+				timer1.Enabled = false;
 		}
 		private void timer1_Elapsed(object sender, ElapsedEventArgs e)
 		{
-			CallDb(this._methodName, this._name);
+			// CallDb turns the timer on: not once it has been stopped
+			lock (timer1)
+				if (timer1.Enabled)
+					CallDb(this._methodName, this._name);
 			Thread.Sleep(300);
 
 		}

@@ -28,11 +28,13 @@ public class DatabaseNotifierTests
     [Fact]
     public void CallDbHandsBackRowsAsXml()
     {
-        n.CallDb("test", "'12345'");
-        Assert.Equal(1, Completed(1));
+        n.Connect += ";Pooling=false"; // the first call is still connecting when the second starts
+        n.CallDb("test", "12345");
+        n.CallDb("test", "12345");
+        Assert.Equal(2, Completed(2));
         n.timer1_Stop();
         Assert.Equal(new KeyValuePair<string, bool>("", false), events[0]);
-        Assert.Equal(n.RespStr, events.Single(e => e.Value).Key);
+        Assert.All(events.Where(e => e.Value), e => Assert.Equal(n.RespStr, e.Key));
         Assert.Contains("<xs:schema", n.RespStr);
         Assert.Contains("<name>Bolt</name>", n.RespStr);
         Assert.Contains("<name>Nut</name>", n.RespStr);
@@ -44,18 +46,26 @@ public class DatabaseNotifierTests
     public void RefusedCallSetsErrorAndStillCompletes()
     {
         n.Error = "";
-        n.CallDb("nosuch", "'12345'");
+        n.CallDb("nosuch", "12345");
         Assert.Equal(1, Completed(1));
         n.timer1_Stop();
         Assert.StartsWith("Error: ", n.Error);
         Assert.Contains("nosuch", n.Error);
+
+        // a database that can't be reached
+        n.Connect = "Provider=SQLOLEDB;Data Source=127.0.0.1,1;User ID=sa;Password=sa;Connect Timeout=1";
+        n.Error = "";
+        n.CallDb("test", "12345");
+        Assert.Equal(2, Completed(2));
+        n.timer1_Stop();
+        Assert.StartsWith("Error: ", n.Error);
     }
 
     [Fact]
     public void TimerRepeatsCallUntilStopped()
     {
         n.Timer1_Interval = 200;
-        n.CallDb("test", "'12345'");
+        n.CallDb("test", "12345");
         Completed(3);
         n.timer1_Stop();
         Thread.Sleep(500); // a call already under way still completes

@@ -1,6 +1,8 @@
 // Stand-in for the OLE DB provider (Mono's System.Data.OleDb only throws): OleDbConnection,
-// OleDbCommand and OleDbDataReader with the members DatabaseNotifier calls, handed on to SqlClient.
+// OleDbCommand with its parameters and OleDbDataReader, the members DatabaseNotifier calls, handed on
+// to SqlClient.
 using System.Collections;
+using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.SqlClient;
 
@@ -29,14 +31,21 @@ namespace System.Data.OleDb
 		public OleDbConnection Connection { get; set; }
 		public string CommandText { get; set; }
 		public CommandType CommandType { get; set; }
+		public OleDbParameterCollection Parameters { get; } = new OleDbParameterCollection();
 
-		// The command text goes as a batch; the SQL Server stand-in runs a bare name(args) as the call.
 		public OleDbDataReader ExecuteReader()
 		{
-			return new OleDbDataReader(new SqlCommand(CommandText, Connection.Sql).ExecuteReader());
+			SqlCommand c = new SqlCommand(CommandText, Connection.Sql) { CommandType = CommandType };
+			c.Parameters.AddRange(Parameters.ToArray());
+			return new OleDbDataReader(c.ExecuteReader());
 		}
 
 		public void Dispose() { }
+	}
+
+	public class OleDbParameterCollection : List<SqlParameter>
+	{
+		public void AddWithValue(string name, object value) { Add(new SqlParameter(name, value)); }
 	}
 
 	public class OleDbDataReader : DbDataReader

@@ -1,5 +1,5 @@
 // Stand-in for the SQL Server: speaks as much TDS on a loopback port as Mono's SqlClient needs and
-// hands each batch to PostgreSQL. A bare call name(args) runs as SELECT * FROM name(args).
+// hands each batch and procedure call to PostgreSQL. A bare call name(args) runs as SELECT * FROM name(args).
 // Settings: port and PostgreSQL connection string, as arguments or TDS_PORT and PG_CONNECTION.
 using System.Globalization;
 using System.Net;
@@ -34,11 +34,14 @@ void Serve(TcpClient client)
 			else if (type == 0x10) // LOGIN7
 			{
 				db.Open();
+				Token(w, 0xE3, t => t.Write(new byte[] { 7, 5, 9, 4, 0xD0, 0, 0x34, 0 })); // collation for parameters
 				Token(w, 0xAD, t => { t.Write((byte)1); t.Write(new byte[] { 0x74, 0, 0, 4 }); BVar(t, "stand-in"); t.Write(0); });
 				Done(w, 0, 0);
 			}
 			else if (type == 0x01) // SQL batch: ALL_HEADERS, then the text
 				Batch(w, db, Encoding.Unicode.GetString(data.AsSpan(BitConverter.ToInt32(data))));
+			else if (type == 0x03) // RPC: ALL_HEADERS, then the procedure and its parameters
+				Rpc(w, db, new BinaryReader(new MemoryStream(data, BitConverter.ToInt32(data), data.Length - BitConverter.ToInt32(data))));
 			Send(s, o.ToArray());
 		}
 	}
@@ -46,7 +49,28 @@ void Serve(TcpClient client)
 	client.Close();
 }
 
-void Batch(BinaryWriter w, NpgsqlConnection db, string sql)
+// A procedure call with NVARCHAR parameters runs as SELECT * FROM name($1, ...), the name quoted.
+void Rpc(BinaryWriter w, NpgsqlConnection db, BinaryReader r)
+{
+	var name = Encoding.Unicode.GetString(r.ReadBytes(r.ReadUInt16() * 2));
+	r.ReadUInt16(); // option flags
+	var args = new List<object>();
+	while (r.BaseStream.Position < r.BaseStream.Length)
+	{
+		r.ReadBytes(r.ReadByte() * 2 + 1); // name, status
+		if (r.ReadByte() != 0xE7)
+			throw new NotSupportedException("parameters other than NVARCHAR");
+		r.ReadBytes(7); // max length, collation
+		int n = r.ReadUInt16();
+		args.Add(n == 0xFFFF ? DBNull.Value : Encoding.Unicode.GetString(r.ReadBytes(n)));
+	}
+	var q = new NpgsqlCommandBuilder();
+	var proc = string.Join(".", name.Split('.').Select(p => q.QuoteIdentifier(p.ToLowerInvariant())));
+	Batch(w, db, "SELECT * FROM " + proc + "(" + string.Join(", ", args.Select((a, i) => "$" + (i + 1))) + ")", args);
+}
+
+// Parameters, where there are any, go untyped, for PostgreSQL to convert as SQL Server would.
+void Batch(BinaryWriter w, NpgsqlConnection db, string sql, List<object>? args = null)
 {
 	var call = Regex.Match(sql, @"^\s*([\w.]+\s*\(.*\))\s*;?\s*$", RegexOptions.Singleline);
 	if (call.Success)
@@ -54,7 +78,10 @@ void Batch(BinaryWriter w, NpgsqlConnection db, string sql)
 	long rows = -1;
 	try
 	{
-		using var r = new NpgsqlCommand(sql, db).ExecuteReader();
+		var c = new NpgsqlCommand(sql, db);
+		foreach (var a in args ?? [])
+			c.Parameters.Add(new NpgsqlParameter { Value = a, NpgsqlDbType = NpgsqlTypes.NpgsqlDbType.Unknown });
+		using var r = c.ExecuteReader();
 		do
 		{
 			if (rows >= 0)
