@@ -41,7 +41,7 @@ void Serve(TcpClient client)
 			else if (type == 0x01) // SQL batch: ALL_HEADERS, then the text
 				Batch(w, db, Encoding.Unicode.GetString(data.AsSpan(BitConverter.ToInt32(data))));
 			else if (type == 0x03) // RPC: ALL_HEADERS, then the procedure and its parameters
-				Rpc(w, db, new BinaryReader(new MemoryStream(data, BitConverter.ToInt32(data), data.Length - BitConverter.ToInt32(data))));
+				Rpc(w, db, new BinaryReader(new MemoryStream(data[BitConverter.ToInt32(data)..])));
 			Send(s, o.ToArray());
 		}
 	}
