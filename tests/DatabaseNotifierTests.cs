@@ -45,7 +45,6 @@ public class DatabaseNotifierTests
     [Fact]
     public void RefusedCallSetsErrorAndStillCompletes()
     {
-        n.Error = "";
         n.CallDb("nosuch", "12345");
         Assert.Equal(1, Completed(1));
         n.timer1_Stop();
