@@ -6,7 +6,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Timers;
-using InteroperCL;
 
 namespace InteroperCL
 {
@@ -44,7 +43,7 @@ namespace InteroperCL
 			timer1 = new System.Timers.Timer();
 			this.timer1.Elapsed += new System.Timers.ElapsedEventHandler(timer1_Elapsed);
 			this.timer1.AutoReset = true;
-			this.timer1.Interval = Convert.ToInt32(_timer1_Interval.ToString());
+			this.timer1.Interval = _timer1_Interval;
 			this.timer1.Enabled = false;
 
 			OnIsCompleted(this, "", false);
@@ -63,7 +62,7 @@ namespace InteroperCL
 
 			OnIsCompleted(this, "", false);
 
-			timer1.Interval = System.Convert.ToInt32(Math.Max(_timer1_Interval, 1).ToString());
+			timer1.Interval = Math.Max(_timer1_Interval, 1);
 			if (timer1.Interval < 10)
 				timer1.Interval = 10000;
 
@@ -116,7 +115,7 @@ namespace InteroperCL
 			}
 			catch(Exception err)
 			{
-				_error = "Error: " + err.Message.ToString();
+				_error = "Error: " + err.Message;
 				_respStr = "";
 			}
 			finally
