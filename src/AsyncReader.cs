@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using System.Configuration;
-using System.Data;
 using System.Runtime.InteropServices;
 using System.Text;
 
@@ -15,8 +14,6 @@ namespace InteroperCL
     [ProgId("InteroperCL.AsyncReader")]
     public class AsyncReader
     {
-        string _name;
-
         public static void BeginDataBaseCall()
         {
             // Create a new connection and SqlCommand object.
@@ -53,8 +50,6 @@ namespace InteroperCL
             SqlCommand cmd = result.AsyncState as SqlCommand;
             try
             {
-                DataSet inventoryData = new DataSet();
-
                 using (SqlDataReader reader = cmd.EndExecuteReader(result))
                 {
                     // Call Read before accessing data.
@@ -62,15 +57,11 @@ namespace InteroperCL
                     {
                         // Each row contributes only its first column, with no separator between
                         // values.
-                        sb_result.Append(reader[0]).Append("");
+                        sb_result.Append(reader[0]);
                     }
 
 
                 }
-            }
-            catch
-            {
-                throw;
             }
             finally
             {
