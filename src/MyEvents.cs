@@ -6,6 +6,6 @@ namespace InteroperCL
 	public interface MyEvents
 	{
 		[DispId(1)]
-		void IsCompleted(object source, string respStr, bool icComplete);
+		void IsCompleted(object source, string respStr, bool isComplete);
 	}
 }
