@@ -96,7 +96,7 @@ namespace InteroperCL
         [global::System.Diagnostics.DebuggerNonUserCode]
         public override global::System.Data.DataSet Clone()
         {
-            DataSet1 dataSet = (DataSet1)(object)base.Clone();
+            DataSet1 dataSet = (DataSet1)base.Clone();
             dataSet.InitVars();
             dataSet.SchemaSerializationMode = this.SchemaSerializationMode;
             return dataSet;
