@@ -68,7 +68,7 @@ namespace InteroperCL
         }
 
         [global::System.Diagnostics.DebuggerNonUserCode, global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Hidden)]
-        public global::System.Data.DataTableCollection Tables
+        public new global::System.Data.DataTableCollection Tables
         {
             get
             {
@@ -77,7 +77,7 @@ namespace InteroperCL
         }
 
         [global::System.ComponentModel.DesignerSerializationVisibility(global::System.ComponentModel.DesignerSerializationVisibility.Hidden), global::System.Diagnostics.DebuggerNonUserCode]
-        public global::System.Data.DataRelationCollection Relations
+        public new global::System.Data.DataRelationCollection Relations
         {
             get
             {
