@@ -11,6 +11,7 @@ using Npgsql;
 int port = int.Parse(args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("TDS_PORT") ?? "11433");
 string pg = args.Length > 1 ? args[1] : Environment.GetEnvironmentVariable("PG_CONNECTION")
 	?? "Host=127.0.0.1;Port=15432;Username=postgres;Database=postgres";
+byte[] collation = [9, 4, 0xD0, 0, 0x34]; // LCID 0x0409, its flags, sort id 0x34
 var listener = new TcpListener(IPAddress.Loopback, port);
 listener.Start();
 while (true)
@@ -34,7 +35,7 @@ void Serve(TcpClient client)
 			else if (type == 0x10) // LOGIN7
 			{
 				db.Open();
-				Token(w, 0xE3, t => t.Write(new byte[] { 7, 5, 9, 4, 0xD0, 0, 0x34, 0 })); // collation for parameters
+				Token(w, 0xE3, t => { t.Write(new byte[] { 7, 5 }); t.Write(collation); t.Write((byte)0); }); // collation for parameters
 				Token(w, 0xAD, t => { t.Write((byte)1); t.Write(new byte[] { 0x74, 0, 0, 4 }); BVar(t, "stand-in"); t.Write(0); });
 				Done(w, 0, 0);
 			}
@@ -93,10 +94,11 @@ void Batch(BinaryWriter w, NpgsqlConnection db, string sql, List<object>? args =
 				w.Write((short)r.FieldCount);
 				for (int i = 0; i < r.FieldCount; i++)
 				{
-					// user type, nullable, NVARCHAR(4000) with collation LCID 0x0409, name
+					// user type, nullable, NVARCHAR(4000) with its collation, name
 					w.Write(0);
 					w.Write((short)1);
-					w.Write(new byte[] { 0xE7, 0x40, 0x1F, 9, 4, 0xD0, 0, 0x34 });
+					w.Write(new byte[] { 0xE7, 0x40, 0x1F });
+					w.Write(collation);
 					BVar(w, r.GetName(i));
 				}
 			}
